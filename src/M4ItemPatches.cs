@@ -1,0 +1,46 @@
+using GameNetcodeStuff;
+using HarmonyLib;
+using PiggyVarietyMod.Patches;
+using UnityEngine;
+
+namespace LethalCompanyAmmoTinPiggyVarietyCompat
+{
+    /// <summary>
+    /// Runs after the rifle's own reload check, so regular ammo is always used before any tin
+    /// charge.
+    /// </summary>
+    [HarmonyPatch(typeof(M4Item))]
+    public class M4ItemPatches
+    {
+        [HarmonyPatch("ReloadedGun")]
+        [HarmonyPostfix]
+        public static void Postfix(M4Item __instance, ref bool __result)
+        {
+            // Only steps in when the game found no usable ammo, so a normal reload never touches a
+            // tin.
+            if (!__result)
+            {
+                for (int i = 0; i < __instance.playerHeldBy.ItemSlots.Length; i++)
+                {
+                    if (__instance.playerHeldBy.ItemSlots[i] != null)
+                    {
+                        if (__instance.playerHeldBy.ItemSlots[i].itemProperties.itemName == "Ammo Tin")
+                        {
+                            // A tin holding less than one drain cost is skipped. With 2 reloads
+                            // per tin, a tin at 0.4 charge gives nothing.
+                            if (__instance.playerHeldBy.ItemSlots[i].insertedBattery.charge >= ModAmmoTinPVComMain.m4DrainCost)
+                            {
+                                __instance.playerHeldBy.ItemSlots[i].insertedBattery.charge -= ModAmmoTinPVComMain.m4DrainCost;
+                                __result = true;
+                                __instance.ammoSlotToUse = 100;
+                                // Stops at the first tin that can pay, so one reload drains only
+                                // one tin.
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
