@@ -28,7 +28,8 @@ namespace LethalCompanyAmmoTinPiggyVarietyCompat
                         {
                             // A tin holding less than one drain cost is skipped. With 2 reloads
                             // per tin, a tin at 0.4 charge gives nothing.
-                            if (__instance.playerHeldBy.ItemSlots[i].insertedBattery.charge >= ModAmmoTinPVComMain.m4DrainCost)
+                            // The tolerance absorbs float rounding, so a full tin gives every reload.
+                            if (__instance.playerHeldBy.ItemSlots[i].insertedBattery.charge >= ModAmmoTinPVComMain.m4DrainCost - 0.0001f)
                             {
                                 __instance.playerHeldBy.ItemSlots[i].insertedBattery.charge -= ModAmmoTinPVComMain.m4DrainCost;
                                 __result = true;

@@ -29,7 +29,8 @@ namespace LethalCompanyAmmoTinPiggyVarietyCompat
                         {
                             // A tin holding less than one drain cost is skipped. With 12 reloads
                             // per tin, a tin at 0.05 charge gives nothing.
-                            if (__instance.playerHeldBy.ItemSlots[i].insertedBattery.charge >= ModAmmoTinPVComMain.revolverDrainCost)
+                            // The tolerance absorbs float rounding, so a full tin gives every reload.
+                            if (__instance.playerHeldBy.ItemSlots[i].insertedBattery.charge >= ModAmmoTinPVComMain.revolverDrainCost - 0.0001f)
                             {
                                 __instance.playerHeldBy.ItemSlots[i].insertedBattery.charge -= ModAmmoTinPVComMain.revolverDrainCost;
                                 __result = true;
