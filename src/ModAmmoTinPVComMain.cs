@@ -7,7 +7,7 @@ using BepInEx;
 
 namespace LethalCompanyAmmoTinPiggyVarietyCompat
 {
-    [BepInPlugin("gardano.lethalcompany.ammotinPVCom", "Ammo Tin Piggys Variety Compatability", "1.0.1")]
+    [BepInPlugin(GUID, ModName, Version)]
     public class ModAmmoTinPVComMain : BaseUnityPlugin
     {
         public const string Version = "1.0.1";
